@@ -24,7 +24,7 @@ public class Game_GUI : UnityEngine.MonoBehaviour
 
 
     /// <summary>
-    /// Only stores the flag; OnGUI never reads GameOver, so setting it draws no panel by itself.
+    /// Set by the rest of the game when the run ends; OnGUI then draws the game-over panel.
     /// </summary>
     public virtual void setGameOver(bool over)
     {
@@ -57,7 +57,17 @@ public class Game_GUI : UnityEngine.MonoBehaviour
     {
         // Every rectangle below is in a 1280x800 layout; AutoResize scales it to the real screen.
         Game_GUI.AutoResize(this.Swidth, this.Sheight);
-        if(this.pause_bool)
+        if(this.GameOver)
+        {
+            // A score above the saved best becomes the new best before the panel shows it.
+            if(this.score_ > UnityEngine.PlayerPrefs.GetInt("HighScore", 0))
+            {
+                UnityEngine.PlayerPrefs.SetInt("HighScore", this.score_);
+            }
+
+            this.PopUp();
+        }
+        else if(this.pause_bool)
         {
             this.PausePopUp();
         }

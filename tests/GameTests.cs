@@ -111,6 +111,24 @@ public class GameTests
     }
 
     [Fact]
+    public void GameOverPanelShowsScoreAndKeepsTheBestAndItsRetryAndHomeLoadLevels()
+    {
+        PlayerPrefs.SetInt("HighScore", 0);
+        Load("Game");
+        Program.Run("score 7");
+        Program.Run("gameover");
+        Assert.True(Drawn("Label Score_Text \"Score: 7\"") && Drawn("Label HighScore_Text \"HighScore: 7\""));
+        Program.Run("click 720 520");
+        Assert.Equal("Game", Application.loadedLevelName);
+        Assert.True(Drawn("Button Pause_Button"));
+        Program.Run("score 3");
+        Program.Run("gameover");
+        Assert.True(Drawn("Label Score_Text \"Score: 3\"") && Drawn("Label HighScore_Text \"HighScore: 7\""));
+        Program.Run("click 550 520");
+        Assert.Equal("Main", Application.loadedLevelName);
+    }
+
+    [Fact]
     public void MenuButtonFlipsSoundAndMusic()
     {
         Load("Main");
