@@ -21,6 +21,19 @@ public class GameTests
     static AudioSource Music() => Engine.objects.Select(o => o.audio).First(a => a?.clip.name == "music");
     static bool Drawn(string start) => GUI.drawn.Any(d => d.StartsWith(start));
 
+    // Two clicks on a sound button: off, then on again, with the music and the button following.
+    static void ClickFlipsSound(string click, string offButton, string onButton)
+    {
+        Program.Run(click);
+        Assert.Equal(0, PlayerPrefs.GetInt("SoundFx", 1));
+        Assert.False(Music().isPlaying);
+        Assert.True(Drawn(offButton));
+        Program.Run(click);
+        Assert.Equal(1, PlayerPrefs.GetInt("SoundFx", 1));
+        Assert.True(Music().isPlaying);
+        Assert.True(Drawn(onButton));
+    }
+
     [Fact]
     public void AdIsRequestedOnWakeAndShownOncePerInstance()
     {
@@ -85,14 +98,7 @@ public class GameTests
     {
         Load("Game");
         Program.Run("click 1230 60");
-        Program.Run("click 640 350");
-        Assert.Equal(0, PlayerPrefs.GetInt("SoundFx", 1));
-        Assert.False(Music().isPlaying);
-        Assert.True(Drawn("Button Sound_Off"));
-        Program.Run("click 640 350");
-        Assert.Equal(1, PlayerPrefs.GetInt("SoundFx", 1));
-        Assert.True(Music().isPlaying);
-        Assert.True(Drawn("Button Sound_On"));
+        ClickFlipsSound("click 640 350", "Button Sound_Off", "Button Sound_On");
     }
 
     [Fact]
@@ -132,14 +138,7 @@ public class GameTests
     public void MenuButtonFlipsSoundAndMusic()
     {
         Load("Main");
-        Program.Run("click 60 700");
-        Assert.Equal(0, PlayerPrefs.GetInt("SoundFx", 1));
-        Assert.False(Music().isPlaying);
-        Assert.True(Drawn("Button MusicOff"));
-        Program.Run("click 60 700");
-        Assert.Equal(1, PlayerPrefs.GetInt("SoundFx", 1));
-        Assert.True(Music().isPlaying);
-        Assert.True(Drawn("Button MusicOn"));
+        ClickFlipsSound("click 60 700", "Button MusicOff", "Button MusicOn");
     }
 
     [Fact]
