@@ -73,7 +73,7 @@ public class Game_GUI : UnityEngine.MonoBehaviour
         }
         else if(!this.pause_bool)
         {
-            if(UnityEngine.GUI.Button(new UnityEngine.Rect((float)(this.Swidth - 85), (float)30, (float)79, (float)75), string.Empty, this.gui.GetStyle("Pause_Button")))
+            if(UnityEngine.GUI.Button(new UnityEngine.Rect(this.Swidth - 85, 30, 79, 75), string.Empty, this.gui.GetStyle("Pause_Button")))
             {
                 if(UnityEngine.PlayerPrefs.GetInt("SoundFx", 1) == 1)
                 {
@@ -82,7 +82,7 @@ public class Game_GUI : UnityEngine.MonoBehaviour
 
                 // A time scale of zero freezes physics and timed movement, but OnGUI still runs,
                 // so the pause buttons keep working.
-                UnityEngine.Time.timeScale = (float)0;
+                UnityEngine.Time.timeScale = 0;
                 this.pause_bool = true;
             }
 
@@ -100,9 +100,9 @@ public class Game_GUI : UnityEngine.MonoBehaviour
     {
         // Centres the 624x474 panel: 1280/2-312 = 328 and 800/2-237 = 163, so the buttons inside
         // use coordinates relative to the panel.
-        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)(this.Swidth / 2 - 312), (float)(this.Sheight / 2 - 237), (float)624, (float)474));
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)0, (float)0, (float)624, (float)474), this.Pause_bg);
-        if(UnityEngine.GUI.Button(new UnityEngine.Rect((float)199, (float)150, (float)226, (float)74), string.Empty, this.gui.GetStyle(this.sound_Tex)))
+        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(this.Swidth / 2 - 312, this.Sheight / 2 - 237, 624, 474));
+        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, 624, 474), this.Pause_bg);
+        if(UnityEngine.GUI.Button(new UnityEngine.Rect(199, 150, 226, 74), string.Empty, this.gui.GetStyle(this.sound_Tex)))
         {
             // The saved setting is flipped first, then the music and the button style follow it,
             // so all three stay in step.
@@ -124,7 +124,7 @@ public class Game_GUI : UnityEngine.MonoBehaviour
 
         }
 
-        if(UnityEngine.GUI.Button(new UnityEngine.Rect((float)132, (float)354, (float)91, (float)90), string.Empty, this.gui.GetStyle("Home")))
+        if(UnityEngine.GUI.Button(new UnityEngine.Rect(132, 354, 91, 90), string.Empty, this.gui.GetStyle("Home")))
         {
             if(UnityEngine.PlayerPrefs.GetInt("SoundFx", 1) == 1)
             {
@@ -133,22 +133,22 @@ public class Game_GUI : UnityEngine.MonoBehaviour
 
             // The time scale must go back to 1 before loading, because it carries over to the next
             // scene and would leave it frozen.
-            UnityEngine.Time.timeScale = (float)1;
+            UnityEngine.Time.timeScale = 1;
             UnityEngine.Application.LoadLevel(0);
         }
 
-        if(UnityEngine.GUI.Button(new UnityEngine.Rect((float)267, (float)354, (float)91, (float)90), string.Empty, this.gui.GetStyle("Retry")))
+        if(UnityEngine.GUI.Button(new UnityEngine.Rect(267, 354, 91, 90), string.Empty, this.gui.GetStyle("Retry")))
         {
             if(UnityEngine.PlayerPrefs.GetInt("SoundFx", 1) == 1)
             {
                 this.audio.Play();
             }
 
-            UnityEngine.Time.timeScale = (float)1;
+            UnityEngine.Time.timeScale = 1;
             UnityEngine.Application.LoadLevel(UnityEngine.Application.loadedLevelName);
         }
 
-        if(UnityEngine.GUI.Button(new UnityEngine.Rect((float)403, (float)354, (float)91, (float)90), string.Empty, this.gui.GetStyle("Play")))
+        if(UnityEngine.GUI.Button(new UnityEngine.Rect(403, 354, 91, 90), string.Empty, this.gui.GetStyle("Play")))
         {
             if(UnityEngine.PlayerPrefs.GetInt("SoundFx", 1) == 1)
             {
@@ -157,7 +157,7 @@ public class Game_GUI : UnityEngine.MonoBehaviour
 
             // Resuming sets the time scale back to 1 and clears the flag, so the pause button
             // shows again on the next frame.
-            UnityEngine.Time.timeScale = (float)1;
+            UnityEngine.Time.timeScale = 1;
             this.pause_bool = false;
         }
 
@@ -168,10 +168,10 @@ public class Game_GUI : UnityEngine.MonoBehaviour
     {
         // Centres the 628x416 game-over panel at (326, 192); the title sits above it at y =
         // 800/2-416+100 = 84.
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)(this.Swidth / 2 - 314), (float)(this.Sheight / 2 - 208), (float)628, (float)416), this.popUp_bg);
-        UnityEngine.GUI.Label(new UnityEngine.Rect((float)(this.Swidth / 2 - 270), (float)(this.Sheight / 2 - 416 + 100), (float)541, (float)99), string.Empty, this.gui.GetStyle("GameOver_Text"));
-        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect((float)(this.Swidth / 2 - 314), (float)(this.Sheight / 2 - 208), (float)628, (float)416));
-        if(UnityEngine.GUI.Button(new UnityEngine.Rect((float)354, (float)281, (float)91, (float)90), string.Empty, this.gui.GetStyle("Retry")))
+        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.Swidth / 2 - 314, this.Sheight / 2 - 208, 628, 416), this.popUp_bg);
+        UnityEngine.GUI.Label(new UnityEngine.Rect(this.Swidth / 2 - 270, this.Sheight / 2 - 416 + 100, 541, 99), string.Empty, this.gui.GetStyle("GameOver_Text"));
+        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(this.Swidth / 2 - 314, this.Sheight / 2 - 208, 628, 416));
+        if(UnityEngine.GUI.Button(new UnityEngine.Rect(354, 281, 91, 90), string.Empty, this.gui.GetStyle("Retry")))
         {
             if(UnityEngine.PlayerPrefs.GetInt("SoundFx", 1) == 1)
             {
@@ -181,7 +181,7 @@ public class Game_GUI : UnityEngine.MonoBehaviour
             UnityEngine.Application.LoadLevel(UnityEngine.Application.loadedLevelName);
         }
 
-        if(UnityEngine.GUI.Button(new UnityEngine.Rect((float)183, (float)281, (float)91, (float)90), string.Empty, this.gui.GetStyle("Home")))
+        if(UnityEngine.GUI.Button(new UnityEngine.Rect(183, 281, 91, 90), string.Empty, this.gui.GetStyle("Home")))
         {
             if(UnityEngine.PlayerPrefs.GetInt("SoundFx", 1) == 1)
             {
@@ -192,8 +192,8 @@ public class Game_GUI : UnityEngine.MonoBehaviour
         }
 
         // If no best score has been saved yet, the label shows 0.
-        UnityEngine.GUI.Label(new UnityEngine.Rect((float)0, (float)178, (float)628, (float)60), RuntimeServices.op_Addition("HighScore: ", UnityEngine.PlayerPrefs.GetInt("HighScore", 0)), this.gui.GetStyle("HighScore_Text"));
-        UnityEngine.GUI.Label(new UnityEngine.Rect((float)0, (float)128, (float)628, (float)40), RuntimeServices.op_Addition("Score: ", this.score_), this.gui.GetStyle("Score_Text"));
+        UnityEngine.GUI.Label(new UnityEngine.Rect(0, 178, 628, 60), RuntimeServices.op_Addition("HighScore: ", UnityEngine.PlayerPrefs.GetInt("HighScore", 0)), this.gui.GetStyle("HighScore_Text"));
+        UnityEngine.GUI.Label(new UnityEngine.Rect(0, 128, 628, 40), RuntimeServices.op_Addition("Score: ", this.score_), this.gui.GetStyle("Score_Text"));
         UnityEngine.GUI.EndGroup();
     }
 
@@ -203,7 +203,7 @@ public class Game_GUI : UnityEngine.MonoBehaviour
     /// </summary>
     public static void AutoResize(int screenWidth, int screenHeight)
     {
-        UnityEngine.Vector2 resizeRatio = new UnityEngine.Vector2((float)UnityEngine.Screen.width / UnityBuiltins.parseFloat(screenWidth), (float)UnityEngine.Screen.height / UnityBuiltins.parseFloat(screenHeight));
+        UnityEngine.Vector2 resizeRatio = new UnityEngine.Vector2(UnityEngine.Screen.width / UnityBuiltins.parseFloat(screenWidth), UnityEngine.Screen.height / UnityBuiltins.parseFloat(screenHeight));
         UnityEngine.GUI.matrix = UnityEngine.Matrix4x4.TRS(UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity, new UnityEngine.Vector3(resizeRatio.x, resizeRatio.y, 1f));
     }
 

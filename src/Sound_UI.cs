@@ -40,7 +40,7 @@ public class Sound_UI : UnityEngine.MonoBehaviour
     {
         Sound_UI.AutoResize(this.Swidth, this.Sheight);
         // Placed 30 units from the left and bottom edges: y = 800-106-30 = 664.
-        if(UnityEngine.GUI.Button(new UnityEngine.Rect((float)30, (float)(this.Sheight - 106 - 30), (float)97, (float)106), string.Empty, this.gui.GetStyle(this.sound_Tex)))
+        if(UnityEngine.GUI.Button(new UnityEngine.Rect(30, this.Sheight - 106 - 30, 97, 106), string.Empty, this.gui.GetStyle(this.sound_Tex)))
         {
             if(UnityEngine.PlayerPrefs.GetInt("SoundFx", 1) == 1)
             {
@@ -68,7 +68,7 @@ public class Sound_UI : UnityEngine.MonoBehaviour
 
     public static void AutoResize(int screenWidth, int screenHeight)
     {
-        UnityEngine.Vector2 resizeRatio = new UnityEngine.Vector2((float)UnityEngine.Screen.width / UnityBuiltins.parseFloat(screenWidth), (float)UnityEngine.Screen.height / UnityBuiltins.parseFloat(screenHeight));
+        UnityEngine.Vector2 resizeRatio = new UnityEngine.Vector2(UnityEngine.Screen.width / UnityBuiltins.parseFloat(screenWidth), UnityEngine.Screen.height / UnityBuiltins.parseFloat(screenHeight));
         UnityEngine.GUI.matrix = UnityEngine.Matrix4x4.TRS(UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity, new UnityEngine.Vector3(resizeRatio.x, resizeRatio.y, 1f));
     }
 
