@@ -4,10 +4,6 @@ using System;
 public class DestroyOffObj : UnityEngine.MonoBehaviour
 {
     public UnityEngine.GameObject cam_;
-    public DestroyOffObj()
-    {
-    }
-
 
     public virtual void Start()
     {

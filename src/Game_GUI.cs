@@ -18,10 +18,6 @@ public class Game_GUI : UnityEngine.MonoBehaviour
     public UnityEngine.GameObject BgSound;
     public bool GameOver;
     public int score_;
-    public Game_GUI()
-    {
-    }
-
 
     /// <summary>
     /// Set by the rest of the game when the run ends; OnGUI then draws the game-over panel.
@@ -29,7 +25,6 @@ public class Game_GUI : UnityEngine.MonoBehaviour
     public virtual void setGameOver(bool over)
     {
         this.GameOver = over;
-        return;
     }
 
     public virtual void Start()
@@ -93,7 +88,6 @@ public class Game_GUI : UnityEngine.MonoBehaviour
     public virtual void setScore(int pscore_)
     {
         this.score_ = pscore_;
-        return;
     }
 
     public virtual void PausePopUp()
