@@ -7,10 +7,11 @@ public class background_moving : UnityEngine.MonoBehaviour
     public UnityEngine.GameObject bg_;
     UnityEngine.Vector3 pos;
     public background_moving()
-{
-// Starting point of the first tile; each new tile is placed 26 units further along x.
-this.pos = new UnityEngine.Vector3(-5f, 1.5f, 6f);
-}
+    {
+        // Starting point of the first tile; each new tile is placed 26 units further along x.
+        this.pos = new UnityEngine.Vector3(-5f, 1.5f, 6f);
+    }
+
     public virtual void Start()
     {
         this.transform.position = this.pos;
